@@ -76,8 +76,7 @@ public class ChangePlanet : MonoBehaviour {
 				}
 				else if (music == 1 && GameObject.Find("UnMusic"))
 				{
-					// This calls PressSound, not PressMusic, for the UnMusic button.
-					GameObject.Find ("UnMusic").GetComponent<PressOnSprite>().PressSound();
+					GameObject.Find ("UnMusic").GetComponent<PressOnSprite>().PressMusic();
 				}
 				// Clearing the flag makes this restore run once per scene load.
 				one = false;

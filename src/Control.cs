@@ -73,6 +73,7 @@ public class Control : MonoBehaviour {
 
 	public void Restart ()
 	{
+		isStart = false;
 		Destroy(GameObject.Find("Main Camera"));
 		// LoadLevel reloads the scene, so the Recount after it still runs on this old instance.
 		Application.LoadLevel(Application.loadedLevel);

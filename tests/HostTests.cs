@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The jobs, through the host program as a user runs it: its own process in a fresh
@@ -54,5 +55,78 @@ public class HostTests
         Assert.Equal("Appodeal shows interstitial", lines[^2]);
         Assert.StartsWith("height 4 | lives 0 | menu Lose | best 4 |", lines[^1]);
         Assert.Contains("Record=4", Prefs());
+    }
+
+    [Fact]
+    public void PauseHoldsTheBlockUntilResumeAndEscapeInAMenuQuits()
+    {
+        string[] lines = Run(Play, "wait 60", "click Cogwheel", "wait 30", "click TextResume", "wait 40", "tap", "wait 60", "esc", "esc", "wait 1");
+        Assert.StartsWith("height 0 | lives 6 | menu Pause |", lines[3]);
+        Assert.StartsWith("height 0 | lives 6 | menu - |", lines[5]);
+        Assert.StartsWith("height 0 | lives 6 | menu - |", lines[6]);
+        Assert.StartsWith("height 8 | lives 6 | menu - |", lines[^3]);
+        Assert.StartsWith("height 8 | lives 6 | menu Pause | best 8 |", lines[^2]);
+        Assert.Equal("Application.Quit", lines[^1]);
+    }
+
+    [Fact]
+    public void RestartKeepsTheBestAndResumesPlay()
+    {
+        string[] lines = Run(Play, Land, "esc", "click TextRestart", Land);
+        Assert.StartsWith("height 0 | lives 6 | menu - | best 8 |", lines[7]);
+        Assert.StartsWith("height 8 | lives 6 | menu - | best 8 |", lines[^1]);
+    }
+
+    [Fact]
+    public void PlanetsUnlockByTheBestAndReloadTheSceneWithTheirLook()
+    {
+        string before = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(directory);
+        try
+        {
+            Engine.Load(Scene.Build);
+            Engine.Frame();
+            Assert.Equal(Program.Status(), Program.Command("click PlanetMoon"));
+            Program.Command(Play);
+            Program.Command("wait 60");
+            foreach (string command in Enumerable.Repeat(new[] { "tap", "wait 167" }, 24).SelectMany(c => c))
+                Program.Command(command);
+            Assert.Contains("menu Pause | best 100 | planets Earth* Moon Mars(200)", Program.Command("esc"));
+            Program.Command("click PlanetMars");
+            Assert.Equal(0, PlayerPrefs.GetInt("PlanetType"));
+            Program.Command("click PlanetMoon");
+            Assert.Equal("PlanetType=1", File.ReadAllLines("PlayerPrefs.txt")[0]);
+            Assert.Equal("MoonPlanet", GameObject.Find("Planet").GetComponent<Renderer>().material.name);
+            Assert.Equal("MoonSand", GameObject.Find("Plane").GetComponent<Renderer>().material.name);
+            Assert.Empty(GameObject.FindGameObjectsWithTag("City"));
+            Assert.Single(GameObject.FindGameObjectsWithTag("Moon"));
+            Assert.False(GameObject.Find("Background"));
+            Assert.True(GameObject.Find("c3") || GameObject.Find("c4"));
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(before);
+        }
+    }
+
+    [Fact]
+    public void MusicAndSoundSwitchesAreSavedAndRestoredAtStart()
+    {
+        string[] lines = Run("click Music", "click UnMusic", "click Music", "click Sound");
+        Assert.EndsWith("music off | sound on", lines[1]);
+        Assert.EndsWith("music on | sound on", lines[2]);
+        Assert.EndsWith("music off | sound off", lines[4]);
+        Assert.Equal("Music=0 PlanetType=0 Record=0 Sound=0", Prefs());
+        lines = Run(Play, Land);
+        Assert.EndsWith("music off | sound off", lines[0]);
+        Assert.StartsWith("height 8 |", lines[^1]);
+        Assert.DoesNotContain(lines, l => l.StartsWith("PlayClipAtPoint"));
+    }
+
+    [Fact]
+    public void ShareOpensTheAddressWithTheBestScore()
+    {
+        string[] lines = Run(Play, Land, "esc", "click twitter");
+        Assert.Equal("OpenURL http://twitter.com/share?url=https://play.google.com/store/apps/details?id=YOUR_APP_ID&text=Build Tower | My best score 8!", lines[^2]);
     }
 }
