@@ -95,7 +95,7 @@ public class HostTests
             Program.Command("click PlanetMars");
             Assert.Equal(0, PlayerPrefs.GetInt("PlanetType"));
             Program.Command("click PlanetMoon");
-            Assert.Equal("PlanetType=1", File.ReadAllLines("PlayerPrefs.txt")[0]);
+            Assert.Equal("Music=1 PlanetType=1 Record=100 Sound=1", Prefs());
             Assert.Equal("MoonPlanet", GameObject.Find("Planet").GetComponent<Renderer>().material.name);
             Assert.Equal("MoonSand", GameObject.Find("Plane").GetComponent<Renderer>().material.name);
             Assert.Empty(GameObject.FindGameObjectsWithTag("City"));

@@ -43,9 +43,8 @@ namespace UnityEngine
                 Send(click, "OnMouseDown");
                 pressed = click;
             }
-            foreach (MonoBehaviour script in Scripts().Where(s => s.started))
-                if (script && script.gameObject.activeInHierarchy && script.enabled)
-                    Call(script, "Update");
+            foreach (MonoBehaviour script in Scripts().Where(s => s.started && Runs(s)))
+                Call(script, "Update");
             Physics(Time.deltaTime);
             EndOfFrame();
             Input.key = KeyCode.None;
@@ -53,10 +52,13 @@ namespace UnityEngine
 
         private static MonoBehaviour[] Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
+        /// <summary>An enabled script on a live, active object.</summary>
+        private static bool Runs(MonoBehaviour script) => script && script.gameObject.activeInHierarchy && script.enabled;
+
         private static void StartScripts()
         {
             foreach (MonoBehaviour script in Scripts())
-                if (!script.started && script && script.gameObject.activeInHierarchy && script.enabled)
+                if (!script.started && Runs(script))
                 {
                     script.started = true;
                     Call(script, "Start");
