@@ -18,18 +18,17 @@ public class ShareButton : MonoBehaviour
         // Compose The Link
         if (name == "vk")
         {
-            // Parts are joined without URL escaping, so the spaces and "|" in title and
-            // description go into the query as they are.
+            // Title and description are escaped, as they hold spaces and "|".
             Application.OpenURL("http://m.vk.com/share.php?url=" + ApplicationLink
-                + "&title=" + title
-                + "&description=" + Description
+                + "&title=" + System.Uri.EscapeDataString(title)
+                + "&description=" + System.Uri.EscapeDataString(Description)
                 + "&image=" + ImageUrl);
             
         }
         else if (name == "twitter")
         {
             Application.OpenURL("http://twitter.com/share?url=" + ApplicationLink
-                + "&text=" + title);
+                + "&text=" + System.Uri.EscapeDataString(title));
         }
         else if (name == "facebook")
         {

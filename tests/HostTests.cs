@@ -126,7 +126,9 @@ public class HostTests
     [Fact]
     public void ShareOpensTheAddressWithTheBestScore()
     {
-        string[] lines = Run(Play, Land, "esc", "click twitter");
-        Assert.Equal("OpenURL http://twitter.com/share?url=https://play.google.com/store/apps/details?id=YOUR_APP_ID&text=Build Tower | My best score 8!", lines[^2]);
+        string[] lines = Run(Play, Land, "esc", "click vk", "click twitter");
+        Assert.Equal("OpenURL http://m.vk.com/share.php?url=https://play.google.com/store/apps/details?id=YOUR_APP_ID&title=Build%20Tower%20%7C%20My%20best%20score%208%21"
+            + "&description=Build%20the%20highest%20skyscraper%20and%20see%20what%27ll%20be%20waiting%20on%20other%20planets.&image=https://images.example/icon.png", lines[^4]);
+        Assert.Equal("OpenURL http://twitter.com/share?url=https://play.google.com/store/apps/details?id=YOUR_APP_ID&text=Build%20Tower%20%7C%20My%20best%20score%208%21", lines[^2]);
     }
 }
