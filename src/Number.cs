@@ -4,7 +4,7 @@ public class Number : MonoBehaviour {
 	public int InputNumber;
 	public bool WithInputNumber;
 	public bool DirectionLeft;
-	private int bufLvl;
+	private int remainingDigits;
 	private int order;
 	private Sprite[] sprites;
 
@@ -16,8 +16,9 @@ public class Number : MonoBehaviour {
 		ClearNumber ();
 		// For 0 Log10 gives negative infinity, so zero takes its own branch.
 		int numberLength = (int)Mathf.Log10(number);
-		bufLvl = number;
-		// The numbers sheet must hold the digit sprites in order 0 to 9, indexed by bufLvl%10.
+		remainingDigits = number;
+		// The numbers sheet must hold the digit sprites in order 0 to 9, indexed by
+		// remainingDigits%10.
 		sprites = Resources.LoadAll<Sprite>("numbers");
 		if(number == 0) 
 		{
@@ -56,25 +57,25 @@ public class Number : MonoBehaviour {
 			CreateNumbers (InputNumber);
 	}
 
-	private void CreateNumber(float width)
+	private void CreateNumber(float slot)
 	{
-		int buf = 1;
-		Vector3 buf2 = Vector3.right;
+		int firstSlot = 1;
+		Vector3 direction = Vector3.right;
 		if (DirectionLeft)
 		{
-			buf = 0;
-			buf2 = Vector3.left;
+			firstSlot = 0;
+			direction = Vector3.left;
 		}
-		GameObject BufObj = new GameObject();
-		BufObj.transform.parent = transform;
-		BufObj.AddComponent<SpriteRenderer>();
-		BufObj.GetComponent<SpriteRenderer>().sprite = sprites[bufLvl%10];
-		BufObj.GetComponent<SpriteRenderer>().sortingOrder = order;
+		GameObject digit = new GameObject();
+		digit.transform.parent = transform;
+		digit.AddComponent<SpriteRenderer>();
+		digit.GetComponent<SpriteRenderer>().sprite = sprites[remainingDigits%10];
+		digit.GetComponent<SpriteRenderer>().sortingOrder = order;
 		// Spacing is 0.12 per slot; left-aligned numbers start at slot 0 instead of 1.
-		BufObj.transform.localPosition = buf2 * 0.12f * (width - buf);
-		if (width == 0) BufObj.transform.localPosition = Vector3.zero;
-		BufObj.transform.localScale = Vector3.one;
-		BufObj.transform.localRotation = Quaternion.identity;
-		bufLvl = (int)bufLvl/10;
+		digit.transform.localPosition = direction * 0.12f * (slot - firstSlot);
+		if (slot == 0) digit.transform.localPosition = Vector3.zero;
+		digit.transform.localScale = Vector3.one;
+		digit.transform.localRotation = Quaternion.identity;
+		remainingDigits = remainingDigits/10;
 	}
 }
