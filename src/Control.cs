@@ -87,42 +87,42 @@ public class Control : MonoBehaviour {
 
 	public void Recount()
 	{
-		GameObject[] newHightCube = GameObject.FindGameObjectsWithTag("Cube");
+		GameObject[] cubes = GameObject.FindGameObjectsWithTag("Cube");
 		// With exactly one cube it becomes the highest outright, so the comparison below has a
 		// starting point.
-		if (newHightCube.Length == 1)
+		if (cubes.Length == 1)
 		{
-			hightCube = newHightCube[0];
+			hightCube = cubes[0];
 		}
-		foreach (GameObject i in newHightCube)
+		foreach (GameObject cube in cubes)
 		{
 			if (hightCube)
 			{
-				if (i.transform.position.y > hightCube.transform.position.y)
+				if (cube.transform.position.y > hightCube.transform.position.y)
 				{
-					hightCube = i;
+					hightCube = cube;
 				}
 			}
 			// Cubes more than 7 units below the robot stop rotating; tilted ones between 15 and
 			// 345 degrees on every axis are squared up and made kinematic.
-			if (i.transform.position.y < thisTransform.position.y - 7)
+			if (cube.transform.position.y < thisTransform.position.y - 7)
 			{
-				i.GetComponent<Rigidbody>().freezeRotation = true;
-				if (i.transform.rotation.eulerAngles.z < 15 || i.transform.rotation.eulerAngles.z > 345 
-				    || i.transform.rotation.eulerAngles.y < 15 || i.transform.rotation.eulerAngles.y > 345 
-				    || i.transform.rotation.eulerAngles.x < 15 || i.transform.rotation.eulerAngles.x > 345)
+				cube.GetComponent<Rigidbody>().freezeRotation = true;
+				if (cube.transform.rotation.eulerAngles.z < 15 || cube.transform.rotation.eulerAngles.z > 345 
+				    || cube.transform.rotation.eulerAngles.y < 15 || cube.transform.rotation.eulerAngles.y > 345 
+				    || cube.transform.rotation.eulerAngles.x < 15 || cube.transform.rotation.eulerAngles.x > 345)
 				{
 				}
 				else
 				{
-					i.GetComponent<Rigidbody>().isKinematic = true;
-					i.transform.rotation = Quaternion.Euler(Vector3.zero);
+					cube.GetComponent<Rigidbody>().isKinematic = true;
+					cube.transform.rotation = Quaternion.Euler(Vector3.zero);
 				}
 			}
 			// Anything that sinks below the ground plane is removed.
-			if (i.transform.position.y < GameObject.Find("Plane").transform.position.y)
+			if (cube.transform.position.y < GameObject.Find("Plane").transform.position.y)
 			{
-				Destroy(i);
+				Destroy(cube);
 			}
 		}
 		// Регистрация высоты башни
@@ -145,15 +145,15 @@ public class Control : MonoBehaviour {
 		}
 		time = 0;
 		// Отображение данных на экран
-		int height1 = Mathf.RoundToInt(maxHeight/(0.5f/oneMetr));
-		heightGUI.Find("Number").GetComponent<Number>().CreateNumbers(height1);
+		int heightInMetres = Mathf.RoundToInt(maxHeight/(0.5f/oneMetr));
+		heightGUI.Find("Number").GetComponent<Number>().CreateNumbers(heightInMetres);
 		lifeGUI.Find("Number").GetComponent<Number>().CreateNumbers(maxFallCubes - currentFallCubes);
 		// Log10 of the height gives digit count minus one; each extra digit shifts the "metr"
 		// label right by 0.1.
-		if (countNembersInMetr != (int)Mathf.Log10(height1))
+		if (countNembersInMetr != (int)Mathf.Log10(heightInMetres))
 		{
 			heightGUI.Find("metr").transform.localPosition += Vector3.right * 0.1f;
-			countNembersInMetr = (int)Mathf.Log10(height1);
+			countNembersInMetr = (int)Mathf.Log10(heightInMetres);
 		}
 		// Проигрыш
 		if (currentFallCubes >= maxFallCubes)
@@ -171,9 +171,9 @@ public class Control : MonoBehaviour {
 		}
 		// Only runs when the height beats the record; without PlayerPrefs.Save it is written to
 		// disk later.
-		if (Record < height1)
+		if (Record < heightInMetres)
 		{
-			Record = height1;
+			Record = heightInMetres;
 			PlayerPrefs.SetInt("Record", Record);
 		}
 	}
@@ -236,10 +236,10 @@ public class Control : MonoBehaviour {
 		// lets physics take over.
 		if(Input.GetKeyDown(KeyCode.Mouse0) && !moveRobo && !ClickBlock)
 		{
-			Transform Cube = thisTransform.Find("Balance").Find("Cube");
-			Cube.GetComponent<Collider>().enabled = true;
-			Cube.GetComponent<Rigidbody>().isKinematic = false;
-			Cube.parent = null;
+			Transform cube = thisTransform.Find("Balance").Find("Cube");
+			cube.GetComponent<Collider>().enabled = true;
+			cube.GetComponent<Rigidbody>().isKinematic = false;
+			cube.parent = null;
 			moveRobo = true;
 		}
 		if(Input.GetKeyDown(KeyCode.Escape))
@@ -313,9 +313,9 @@ public class Control : MonoBehaviour {
 			else if (factorMoveRobo == Vector3.up*2)
 			{
 				Transform Spawn = thisTransform.Find("Balance").Find("Spawn");
-				GameObject BufObj = Instantiate(Cube[selectBlock], Spawn.position, Spawn.rotation) as GameObject;
-				BufObj.transform.parent = Spawn.parent;
-				BufObj.name = "Cube";
+				GameObject block = Instantiate(Cube[selectBlock], Spawn.position, Spawn.rotation) as GameObject;
+				block.transform.parent = Spawn.parent;
+				block.name = "Cube";
 				factorMoveRobo = Vector3.zero;
 				AnimationLapa(false);
 			}
