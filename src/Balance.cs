@@ -18,9 +18,9 @@ public class Balance : MonoBehaviour {
 	
 	void Update () {    
 		// координата на прямой                                             
-		float temp = (Mathf.Sin (Time.timeSinceLevelLoad * speed) + 1) / 2;
+		float fraction = (Mathf.Sin (Time.timeSinceLevelLoad * speed) + 1) / 2;
 		// Lerp rather than a direct angle keeps the rotation between +angle and -angle around the
 		// z axis.
-		thisTransform.localRotation = Quaternion.Lerp (qStart, qEnd, temp);
+		thisTransform.localRotation = Quaternion.Lerp (qStart, qEnd, fraction);
 	}
 }

@@ -100,30 +100,30 @@ public class ChangePlanet : MonoBehaviour {
 		// remain.
 		if(planetType != 0)
 		{
-			GameObject[] cloud = GameObject.FindGameObjectsWithTag("City");
-			foreach (GameObject cl in cloud) {
-				Destroy(cl);
+			GameObject[] scenery = GameObject.FindGameObjectsWithTag("City");
+			foreach (GameObject piece in scenery) {
+				Destroy(piece);
 			}
 		}
 		if(planetType != 1)
 		{
-			GameObject[] cloud = GameObject.FindGameObjectsWithTag("Moon");
-			foreach (GameObject cl in cloud) {
-				Destroy(cl);
+			GameObject[] scenery = GameObject.FindGameObjectsWithTag("Moon");
+			foreach (GameObject piece in scenery) {
+				Destroy(piece);
 			}
 		}
 		if(planetType != 2)
 		{
-			GameObject[] cloud = GameObject.FindGameObjectsWithTag("Mars");
-			foreach (GameObject cl in cloud) {
-				Destroy(cl);
+			GameObject[] scenery = GameObject.FindGameObjectsWithTag("Mars");
+			foreach (GameObject piece in scenery) {
+				Destroy(piece);
 			}
 		}
 		if(planetType == 1)
 		{
-			GameObject[] cloud = GameObject.FindGameObjectsWithTag("Moon");
-			foreach (GameObject cl in cloud) {
-				cl.active = true;
+			GameObject[] scenery = GameObject.FindGameObjectsWithTag("Moon");
+			foreach (GameObject piece in scenery) {
+				piece.active = true;
 			}
 			Destroy(GameObject.Find("Background"));
 			GetComponent<Renderer>().material = Planets[planetType];
@@ -135,9 +135,9 @@ public class ChangePlanet : MonoBehaviour {
 		}
 		if(planetType == 2)
 		{
-			GameObject[] cloud = GameObject.FindGameObjectsWithTag("Mars");
-			foreach (GameObject cl in cloud) {
-				cl.active = true;
+			GameObject[] scenery = GameObject.FindGameObjectsWithTag("Mars");
+			foreach (GameObject piece in scenery) {
+				piece.active = true;
 			}
 			GameObject.Find("Background").GetComponent<Renderer>().material = Background[planetType];
 			GetComponent<Renderer>().material = Planets[planetType];
