@@ -5,8 +5,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs, through the host program as a user runs it: its own process in a fresh
-/// working directory, commands on standard input, status lines read back.</summary>
+/// <summary>The game played through the host program as a user runs it: its own process in a
+/// fresh working directory, commands on standard input, status lines read back.</summary>
 public class HostTests
 {
     private const string Play = "click TextPlay", Land = "wait 60\ntap\nwait 60";
